@@ -66,8 +66,9 @@ namespace VALNEVIK.AccountRight.API.Core.Domain.Validation
                 validationResult.ErrorMessage,
                 new[] { JSonPath.PathCombine(objectRootPath, validationResult.MemberNames.FirstOrDefault()) })));
 
-            // Parameterless getters only, so indexers are left out.
-            var classProperties = validationTarget.GetType().GetProperties().Where(
+            // Public instance properties with parameterless getters only, so indexers and static
+            // properties such as DateTime.Now, which would never end the walk, are left out.
+            var classProperties = validationTarget.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance).Where(
                 prop => prop.CanRead &&
                         !prop.GetGetMethod().GetParameters().Any()
                 );
