@@ -156,14 +156,14 @@ namespace VALNEVIK.AccountRight.API.Core.Domain.Validation
         {
             var stack = new Stack<MemberExpression>();
 
-            while (exp.NodeType == ExpressionType.MemberAccess)
+            while (exp != null && exp.NodeType == ExpressionType.MemberAccess)
             {
                 var me = (MemberExpression)exp;
                 stack.Push(me);
                 exp = me.Expression;
             }
 
-            if (exp.NodeType == ExpressionType.Constant)
+            if (exp != null && exp.NodeType == ExpressionType.Constant)
             {
                 object value = ((ConstantExpression)exp).Value;
 
