@@ -6,10 +6,9 @@ namespace VALNEVIK.AccountRight.API.Core.Domain.Exceptions
         /// Returns null for any code without a message, including values added to the enum later,
         /// so callers must handle a null message.
         /// </summary>
-        public static string ToMessage(this InternalServerErrorCode _this)
+        public static string ToMessage(this InternalServerErrorCode errorCode)
         {
-            var closedEnum = _this;
-            switch (closedEnum)
+            switch (errorCode)
             {
                 case InternalServerErrorCode.CompanyFileIsCorrupted:
                     return "There’s a problem with the company file. It might be corrupt.";
@@ -30,10 +29,9 @@ namespace VALNEVIK.AccountRight.API.Core.Domain.Exceptions
         /// <summary>
         /// Only one code has text; every other value maps to null.
         /// </summary>
-        public static string ToMessage(this ForbiddenErrorCode _this)
+        public static string ToMessage(this ForbiddenErrorCode errorCode)
         {
-            var closedEnum = _this;
-            switch (closedEnum)
+            switch (errorCode)
             {
                 case ForbiddenErrorCode.CompanyFileNotAvailableToUser:
                     return "The Company File is not available to current user";
@@ -49,10 +47,9 @@ namespace VALNEVIK.AccountRight.API.Core.Domain.Exceptions
         /// Every not-found reason has text here. An unlisted value returns null rather than
         /// throwing.
         /// </summary>
-        public static string ToMessage(this ResourceNotFoundErrorCode _this)
+        public static string ToMessage(this ResourceNotFoundErrorCode errorCode)
         {
-            var closedEnum = _this;
-            switch (closedEnum)
+            switch (errorCode)
             {
                 case ResourceNotFoundErrorCode.CompanyFileIsRestoring:
                     return "The Company File is restoring.";
