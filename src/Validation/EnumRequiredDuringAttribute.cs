@@ -44,9 +44,9 @@ namespace VALNEVIK.AccountRight.API.Core.Domain.Validation
 
                 // Undefined numeric values have no name and fail, as do null values and the member
                 // named SkipValue.
-                var greetings = Enum.GetName(value.GetType(), value);
+                var name = Enum.GetName(value.GetType(), value);
 
-                if (!String.IsNullOrEmpty(greetings) && greetings != SkipValue)
+                if (!String.IsNullOrEmpty(name) && name != SkipValue)
                     return ValidationResult.Success;
             }
 

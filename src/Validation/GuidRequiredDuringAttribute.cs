@@ -31,8 +31,8 @@ namespace VALNEVIK.AccountRight.API.Core.Domain.Validation
             }
 
             // A missing or non-Guid value becomes Guid.Empty and so fails.
-            var bValue = value as Guid?;
-            if (bValue.GetValueOrDefault() != Guid.Empty)
+            var guidValue = value as Guid?;
+            if (guidValue.GetValueOrDefault() != Guid.Empty)
             {
                 return ValidationResult.Success;
             }

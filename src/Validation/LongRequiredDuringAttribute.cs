@@ -33,8 +33,8 @@ namespace VALNEVIK.AccountRight.API.Core.Domain.Validation
 
             // Null or non-long values become SkipValue and so fail. For example, with SkipValue 0,
             // a value of 5 passes and a value of 0 fails.
-            var bValue = value as long?;
-            if (bValue.GetValueOrDefault(SkipValue) != SkipValue)
+            var longValue = value as long?;
+            if (longValue.GetValueOrDefault(SkipValue) != SkipValue)
             {
                 return ValidationResult.Success;
             }
