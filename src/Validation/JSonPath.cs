@@ -97,16 +97,14 @@ namespace VALNEVIK.AccountRight.API.Core.Domain.Validation
 
         internal static bool IsItemMethodIndexer(MethodCallExpression methodCallExpression)
         {
-            bool isItemMethodIndexer = methodCallExpression.Method.IsGenericMethod &&
+            return methodCallExpression.Method.IsGenericMethod &&
                 methodCallExpression.Method.GetGenericMethodDefinition() == IndexMethod.Value;
-            return isItemMethodIndexer;
         }
 
         internal static bool IsSingleArgumentIndexer(MethodCallExpression methodCallExpression)
         {
-            bool isSingleArgumentIndexer = methodCallExpression.Arguments.Count == 1 && 
+            return methodCallExpression.Arguments.Count == 1 && 
                 methodCallExpression.Method.DeclaringType.GetDefaultMembers().OfType<PropertyInfo>().Any(p => p.GetGetMethod() == methodCallExpression.Method);
-            return isSingleArgumentIndexer;
         }
 
         /// <summary>
@@ -143,8 +141,7 @@ namespace VALNEVIK.AccountRight.API.Core.Domain.Validation
                 return valueFromExpression;
             }
 
-            var ret = Expression.Lambda<Func<T>>(exp).Compile().Invoke();
-            return ret;
+            return Expression.Lambda<Func<T>>(exp).Compile().Invoke();
         }
 
         /// <summary>

@@ -44,7 +44,7 @@ namespace VALNEVIK.AccountRight.API.Adapter.Common
                 long rowVersion;
                 // The parse result is ignored; on failure TryParse yields 0, which is what gets
                 // stored.
-                var parsed = long.TryParse(value, out rowVersion);
+                long.TryParse(value, out rowVersion);
                 _rowVersion = rowVersion;
             }
         }
@@ -139,7 +139,7 @@ namespace VALNEVIK.AccountRight.API.Adapter.Common
             set
             {
                 long rowVersion;
-                var parsed = long.TryParse(value, out rowVersion);
+                long.TryParse(value, out rowVersion);
                 _rowVersion = rowVersion;
             }
         }
