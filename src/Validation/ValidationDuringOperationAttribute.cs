@@ -14,14 +14,14 @@ namespace VALNEVIK.AccountRight.API.Core.Domain.Validation
         /// A single named operation restricts the check to that verb; the other constructors
         /// default to both PUT and POST.
         /// </summary>
-        protected ValidationDuringOperationAttribute(string operation, ValidationErrorCodes validationErrorCodes)
+        protected ValidationDuringOperationAttribute(string operation, ValidationErrorCodes validationErrorCode)
         {
-            ValidationErrorCode = validationErrorCodes;
+            ValidationErrorCode = validationErrorCode;
             Operations = new[] {operation};
         }
-        protected ValidationDuringOperationAttribute(ValidationErrorCodes validationErrorCodes)
+        protected ValidationDuringOperationAttribute(ValidationErrorCodes validationErrorCode)
         {
-            ValidationErrorCode = validationErrorCodes;
+            ValidationErrorCode = validationErrorCode;
             Operations = new[] { "PUT", "POST" };
         }
 
@@ -42,12 +42,12 @@ namespace VALNEVIK.AccountRight.API.Core.Domain.Validation
         /// </summary>
         protected override ValidationResult IsValid(object value, ValidationContext validationContext)
         {
-            if (!validationContext.Items.ContainsKey("Operation"))
+            if (!validationContext.Items.ContainsKey(ValidationContextKeys.Operation))
             {
                 return ValidationResult.Success; // Where the operation is not passed in the ValidationContext
             }
 
-            var operation = validationContext.Items["Operation"] as string;
+            var operation = validationContext.Items[ValidationContextKeys.Operation] as string;
             if  ((operation == null) || (Operations.All(x => x != operation)))
             {
                 return ValidationResult.Success;
