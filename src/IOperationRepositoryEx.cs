@@ -11,7 +11,7 @@ namespace VALNEVIK.AccountRight.API.Core.Domain
     public interface IOperationRepositoryEx<in TContext, TRequest, TResponse> : IOperationRepository<TContext, TRequest, TResponse>
     {
         TResponse Get(TContext companyFile, string id, string originalRequestUri);
-        IQueryable<TResponse> GetRange(TContext instance, string originalRequestUri, ODataQueryOptions oDataQueryOptions = null);
+        IQueryable<TResponse> GetRange(TContext companyFile, string originalRequestUri, ODataQueryOptions oDataQueryOptions = null);
         TResponse Update(TContext companyFile, TRequest request, OperationContext operationContext);
     }
 }

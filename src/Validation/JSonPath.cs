@@ -207,9 +207,9 @@ namespace VALNEVIK.AccountRight.API.Core.Domain.Validation
         /// Marker method for accessors passed to PathFor; when it is called directly it returns the
         /// element at that position.
         /// </summary>
-        public static T Index<T>(this IEnumerable<T> i, int index)
+        public static T Index<T>(this IEnumerable<T> collection, int index)
         {
-            return i.ElementAt(index);
+            return collection.ElementAt(index);
         }
     }
 }
